@@ -1,6 +1,6 @@
 using Gizmox.WebGUI.Common.Resources;
 using Gizmox.WebGUI.Forms;
-using SchedulerManagerBase;
+using static MilaLia.Core.Web.SchedulerManagerBase;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

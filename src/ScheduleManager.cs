@@ -286,17 +286,17 @@ namespace MilaLia.Core.Web {
             evento.BackgroundColor = color;
         }
 
-        public void SetHandlerToExtraClick(Action action) {
+        public override void SetHandlerToExtraClick(Action action) {
             _actionToExtraClick = action;
             btnExtra.Visible = action != null;
         }
 
-        public void SetHandlerToHorasExtraClick(Action action) {
+        public override void SetHandlerToHorasExtraClick(Action action) {
             _actionToHorasExtraClick = action;
             btnHorasExtra.Visible = action != null;
         }
 
-        public DateTime GetMonday() {
+        public override DateTime GetMonday() {
             // The Tag is round-tripped through text. Before SetMonday has run, the current week is
             // used.
             if (btnAddEventoSegunda.Tag != null) {
@@ -433,6 +433,8 @@ namespace MilaLia.Core.Web {
                 UndoDrag();
                 if (_actionToMenuClickOther != null)
                     _actionToMenuClickOther.Invoke(e);
+                if (_actionToMenuClick != null)
+                    _actionToMenuClick.Invoke(e, acao);
             }
         }
 

@@ -7,7 +7,7 @@ using MilaLia.Core.Extensions;
 
 namespace MilaLia.Core.Web.Style
 {
-    public abstract class BaseStyle<T> where T: Control
+    public abstract class BaseStyle<T> : IStyle where T: Control
     {
         /// <summary>
         /// Static field of the generic type, so there is one cache per T. It is filled by whichever
@@ -31,7 +31,7 @@ namespace MilaLia.Core.Web.Style
         /// parameter of type T and they must all be private instance methods in the derived class. 
         /// </summary>
         /// <param name="c"></param>
-        protected void Apply(Control c)
+        public void Apply(Control c)
         {
             if (this.AlreadyStyled(c))
                 return;
@@ -43,7 +43,7 @@ namespace MilaLia.Core.Web.Style
         /// Allows applying a styler, even if the control was already styled. 
         /// </summary>
         /// <param name="c">Control to apply the styler</param>
-        protected void ForceApply(Control c)
+        public void ForceApply(Control c)
         {
             // Controls not of type T are ignored, so every styler can be run against every
             // control.
