@@ -16,7 +16,7 @@ namespace MilaLia.Core.Extensions
                 return (T)value;
             if (typeof(T) == typeof(string))
                 return (T)(object)value.ToString();
-            return (T)Convert.ChangeType(value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
+            return (T)Convert.ChangeType(value, typeof(T));
         }
     }
 }

@@ -68,14 +68,7 @@ namespace Gizmox.WebGUI.Common.Resources
 
     public class AssemblyResourceHandle : ResourceHandle
     {
-        public AssemblyResourceHandle(System.Type type, string name)
-        {
-            Type = type;
-            Name = name;
-        }
-
-        public System.Type Type { get; private set; }
-        public string Name { get; private set; }
+        public AssemblyResourceHandle(System.Type type, string name) { }
     }
 
     public class GatewayResourceHandle : ResourceHandle

@@ -29,6 +29,8 @@ namespace MilaLia.Core.Web.Tests
     {
         readonly ScheduleManager sm;
         readonly ScheduleBox calendar;
+        readonly List<DateTime> changed = new List<DateTime>();
+        string message;
         static readonly DateTime Monday = new DateTime(2024, 3, 4);
 
         public ScheduleManagerTests()
@@ -37,6 +39,14 @@ namespace MilaLia.Core.Web.Tests
             form.Show();
             sm = form.Horario;
             calendar = Find<ScheduleBox>("calendario");
+            sm.SetHandlerWeekChanged(changed.Add);
+            sm.OnDisplayMessage = m => message = m;
+        }
+
+        void Limits(DateTime first, DateTime last)
+        {
+            sm.SetDataInicial(first);
+            sm.SetDataFinal(last);
         }
 
         T Find<T>(string name) where T : Control { return sm.FindControl<T>(name); }
@@ -130,36 +140,26 @@ namespace MilaLia.Core.Web.Tests
         [Fact]
         public void WeekButtons_MoveAWeek_OrTellTheLimitWasReached()
         {
-            DateTime? changed = null;
-            string message = null;
-            sm.SetHandlerWeekChanged(d => changed = d);
-            sm.OnDisplayMessage = m => message = m;
-            sm.SetDataInicial(new DateTime(2024, 1, 1));
-            sm.SetDataFinal(new DateTime(2024, 6, 30));
+            Limits(new DateTime(2024, 1, 1), new DateTime(2024, 6, 30));
 
             sm.SetMonday(Monday);
             Click("btnWeekAfter");
-            Assert.Equal(new DateTime(2024, 3, 11), changed);
             Click("btnWeekBefore");
-            Assert.Equal(new DateTime(2024, 2, 26), changed);
+            Assert.Equal(new[] { new DateTime(2024, 3, 11), new DateTime(2024, 2, 26) }, changed);
 
-            changed = null;
             sm.SetMonday(new DateTime(2024, 6, 24));
             Click("btnWeekAfter");
             Assert.Equal("Atingiu o limite máximo do horário.", message);
             sm.SetMonday(new DateTime(2024, 1, 1));
             Click("btnWeekBefore");
             Assert.Equal("Atingiu o limite mínimo do horário.", message);
-            Assert.Null(changed);
+            Assert.Equal(2, changed.Count);
         }
 
         [Fact]
         public void AWeekPartlyInsideTheLimits_StillOpens()
         {
-            var changed = new List<DateTime>();
-            sm.SetHandlerWeekChanged(changed.Add);
-            sm.SetDataInicial(new DateTime(2024, 1, 3));
-            sm.SetDataFinal(new DateTime(2024, 6, 26));
+            Limits(new DateTime(2024, 1, 3), new DateTime(2024, 6, 26));
 
             sm.SetMonday(new DateTime(2024, 6, 17));
             Click("btnWeekAfter");
@@ -185,18 +185,13 @@ namespace MilaLia.Core.Web.Tests
         [Fact]
         public void TrySetChoosenData_ChangesTheWeek_OrNamesBothLimits()
         {
-            DateTime? changed = null;
-            string message = null;
-            sm.SetHandlerWeekChanged(d => changed = d);
-            sm.OnDisplayMessage = m => message = m;
-            sm.SetDataInicial(new DateTime(2024, 1, 1));
-            sm.SetDataFinal(new DateTime(2024, 6, 30));
+            Limits(new DateTime(2024, 1, 1), new DateTime(2024, 6, 30));
 
             sm.TrySetChoosenData(new DateTime(2024, 7, 1));
             Assert.Equal("A data selecionada tem que estar entre 01-01-2024 e 30-06-2024.", message);
-            Assert.Null(changed);
+            Assert.Empty(changed);
             sm.TrySetChoosenData(new DateTime(2024, 6, 30, 23, 59, 0));
-            Assert.Equal(new DateTime(2024, 6, 30, 23, 59, 0), changed);
+            Assert.Equal(new[] { new DateTime(2024, 6, 30, 23, 59, 0) }, changed);
         }
 
         [Fact]
@@ -267,9 +262,7 @@ namespace MilaLia.Core.Web.Tests
         [Fact]
         public void Swap_NeedsTwoEvents_KeepsTheTimesWithoutAutoChange_AndIsCancelledByAnotherClick()
         {
-            string message = null;
             var swaps = 0;
-            sm.OnDisplayMessage = m => message = m;
             var a = Lesson("A", 8);
             Assert.False(a.ContextMenu.MenuItems.Single(i => i.Text == "Permuta").Visible);
             sm.AllowDragDrop(true, false, (s, t) => swaps++);

@@ -145,11 +145,9 @@ namespace Gizmox.WebGUI.Forms
     {
         public DataGridViewCellEventArgs(int columnIndex, int rowIndex)
         {
-            ColumnIndex = columnIndex;
             RowIndex = rowIndex;
         }
 
-        public int ColumnIndex { get; private set; }
         public int RowIndex { get; private set; }
     }
 }

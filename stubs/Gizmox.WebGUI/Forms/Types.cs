@@ -26,28 +26,12 @@ namespace Gizmox.WebGUI.Forms
 
     public struct Padding
     {
-        public Padding(int left, int top, int right, int bottom) : this()
-        {
-            Left = left;
-            Top = top;
-            Right = right;
-            Bottom = bottom;
-        }
-
-        public int Left { get; private set; }
-        public int Top { get; private set; }
-        public int Right { get; private set; }
-        public int Bottom { get; private set; }
+        public Padding(int left, int top, int right, int bottom) { }
     }
 
     public class BorderColor
     {
-        public BorderColor(Color color)
-        {
-            Color = color;
-        }
-
-        public Color Color { get; private set; }
+        public BorderColor(Color color) { }
     }
 
     public class Cursor { }
