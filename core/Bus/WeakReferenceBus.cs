@@ -31,7 +31,7 @@ namespace MilaLia.Core.Bus
         public void Remove(object handler)
         {
             lock (handlers)
-                handlers.RemoveAll(h => !h.Value.IsAlive || ReferenceEquals(h.Value.Target, handler));
+                handlers.RemoveAll(h => ReferenceEquals(h.Value.Target, handler));
         }
 
         public void Publish<T>(T message) where T : MessageBase
