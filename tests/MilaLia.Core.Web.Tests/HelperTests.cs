@@ -77,7 +77,7 @@ namespace MilaLia.Core.Web.Tests
             Assert.Equal(1, grid.CurrentPage);
             grid.UseInternalPaging = true;
             grid.SetPageToLine(25);
-            Assert.Equal(2, grid.CurrentPage);
+            Assert.Equal(3, grid.CurrentPage);
 
             grid.Height = 200;
             grid.ColumnHeadersHeight = 25;

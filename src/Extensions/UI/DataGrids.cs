@@ -110,7 +110,7 @@ namespace MilaLia.Core.Web.Extensions.UI
         {
             if (!dgv.UseInternalPaging) return;
 
-            dgv.CurrentPage = Math.Floor(lineIndex.As<decimal>() / dgv.ItemsPerPage).As<int>();
+            dgv.CurrentPage = Math.Floor(lineIndex.As<decimal>() / dgv.ItemsPerPage).As<int>() + 1;
             dgv.Update();
         }
 
