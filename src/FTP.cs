@@ -80,6 +80,7 @@ namespace MilaLia.Core.Web
                         }
                     }
                 }
+                using (this.ftpReq.GetResponse()) { }
                 this.ConnFinished();
             }
             catch (Exception ex)
@@ -148,11 +149,10 @@ namespace MilaLia.Core.Web
             }
             catch (WebException ex)
             {
-                FtpWebResponse response = (FtpWebResponse)ex.Response;
-                FtpStatusCode ftpStatusCode = response.StatusCode;
-                // Only "file unavailable" means absent. Any other FTP status counts as present, so
-                // the delete is still tried.
-                return (ftpStatusCode != FtpStatusCode.ActionNotTakenFileUnavailable);
+                FtpWebResponse response = ex.Response as FtpWebResponse;
+                // Only "file unavailable" means absent. Any other FTP status, or no answer at all,
+                // counts as present, so the delete is still tried.
+                return (response == null || response.StatusCode != FtpStatusCode.ActionNotTakenFileUnavailable);
             }
             return true;
         }

@@ -467,7 +467,8 @@ namespace MilaLia.Core.Web {
         private void Dropped(ScheduleBoxEvent evento) {
             if (!_DragDrop)
                 return;
-            _actionToDragDrop.Invoke(_eventSource, evento);
+            if (_actionToDragDrop != null)
+                _actionToDragDrop.Invoke(_eventSource, evento);
             if (_AutoChangeEvent) {
                 DateTime ini = _eventSource.Start;
                 DateTime fim = _eventSource.End;

@@ -448,6 +448,7 @@ Obs. Esta operação pode demorar conforme os dias em falta.".FormatWith(_dataMa
                 _actionToMenuClickEdit = null;
                 _actionToMenuClickDelete = null;
                 _actionToMenuClickOther = null;
+                _actionToMenuClick = null;
 
                 _actionToAddButton = null;
 

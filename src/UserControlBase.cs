@@ -138,11 +138,12 @@ namespace MilaLia.Core.Web
             response.ContentType = downloadType;
             response.AddHeader("content-disposition", "attachment; filename=\"" + downloadName + "\"");
             response.BinaryWrite(downloadBytes);
-            response.End();
 
             downloadBytes = null;
             downloadType = "";
             downloadName = "";
+            // End aborts the request, so the pending download is cleared before it.
+            response.End();
 
             return null;
         }

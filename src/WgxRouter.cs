@@ -12,9 +12,9 @@ namespace MilaLia.Core.Web
 			var request = context.Request;
 			var reqtype = request.Type;
 			HostHttpHandler handler = base.GetHttpHandler(hostContext, context);
-			// Only client-key requests get the custom preload, so its browser check applies there.
+			// Only the page-load request gets the custom preload, so its browser check applies there.
 			// Every other request keeps the base handler.
-			if (reqtype == RequestType.GetClientKey)
+			if (reqtype == RequestType.Preload)
 				handler = new WgxPreload(context);
 			return handler;
 		}

@@ -81,7 +81,7 @@ namespace Demo
             foreach (var userAgent in new[] { "Mozilla/5.0 (Windows NT 10.0; Trident/7.0; rv:11.0) like Gecko", "Lynx/2.8.9rel.1 libwww-FM/2.14" })
             {
                 var host = new HostContext(userAgent);
-                var handler = new WgxRouter().GetHandler(host, new Context("sessao-demo", null, RequestType.GetClientKey));
+                var handler = new WgxRouter().GetHandler(host, new Context("sessao-demo", null, RequestType.Preload));
                 Console.WriteLine("{0}: {1}, aceita: {2}", userAgent, handler.GetType().Name, handler.AcceptsBrowser(host));
             }
         }

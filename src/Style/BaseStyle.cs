@@ -10,14 +10,13 @@ namespace MilaLia.Core.Web.Style
     public abstract class BaseStyle<T> : IStyle where T: Control
     {
         /// <summary>
-        /// Static field of the generic type, so there is one cache per T. It is filled by whichever
-        /// styler first calls TryInvokeMethod.
+        /// One cache per styler, filled by its first TryInvokeMethod call.
         /// </summary>
-        private static MethodInfo[] myMethods;
+        private MethodInfo[] myMethods;
         /// <summary>
-        /// Kept among the class names in CustomTemplate to record that the control was styled.
+        /// Kept among the class names in CustomTemplate to record that this styler styled the control.
         /// </summary>
-        private const string ALREADY_STYLED = "already_styled";
+        private string ALREADY_STYLED { get { return "already_styled_" + GetType().Name; } }
 
 
 

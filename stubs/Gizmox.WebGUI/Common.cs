@@ -24,7 +24,7 @@ namespace Gizmox.WebGUI.Common.Interfaces
 
     public interface IGatewayHandler { }
 
-    public enum RequestType { Page, Event, Resource, Gateway, GetClientKey }
+    public enum RequestType { Preload, Event, Resource, Gateway, GetClientKey }
 }
 
 namespace Gizmox.WebGUI.Common.Gateways

@@ -89,8 +89,14 @@ namespace Gizmox.WebGUI.Hosting
             return GetHttpHandler(hostContext, context);
         }
 
+        /// <summary>
+        /// The page-load request gets the Preload, which checks the browser; the others a plain
+        /// handler.
+        /// </summary>
         protected virtual HostHttpHandler GetHttpHandler(HostContext hostContext, Context context)
         {
+            if (context.Request.Type == RequestType.Preload)
+                return new Preload(context);
             return new HostHttpHandler();
         }
     }

@@ -33,6 +33,14 @@ namespace MilaLia.Core.Web.Tests
         }
     }
 
+    public class LabelBackStyle : BaseStyle<Label>
+    {
+        protected override void ApplyDefaultStyles(Label c)
+        {
+            c.BackColor = Color.Ivory;
+        }
+    }
+
     public class LinkLabelStyle : BaseStyle<LinkLabel>
     {
         protected override void ApplyDefaultStyles(LinkLabel c) { }
@@ -160,6 +168,8 @@ namespace MilaLia.Core.Web.Tests
 
             Assert.Equal(Color.Navy, form.Titulo.ForeColor);
             Assert.True(form.Titulo.Font.Bold);
+            // A second styler for the same type also styles the control, with its own methods.
+            Assert.Equal(Color.Ivory, form.Titulo.BackColor);
             Assert.Null(form.Nota.Font);
             Assert.Equal(1, LabelStyle.Styled.Count(c => c == form.Nota));
             form.Titulo.ForeColor = Color.Red;

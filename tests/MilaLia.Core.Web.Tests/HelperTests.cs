@@ -143,12 +143,14 @@ namespace MilaLia.Core.Web.Tests
             var combo = new ComboBox();
             combo.BindToSimNao();
 
-            Assert.True(combo.SkipSelectedValueChanged<bool>());
+            Assert.True(combo.SkipSelectedValueChanged<DataRowView>());
             combo.SelectedIndex = 0;
-            Assert.False(combo.SkipSelectedValueChanged<bool>());
-            Assert.True(combo.SkipSelectedValueChanged<bool>());
+            Assert.False(combo.SkipSelectedValueChanged<DataRowView>());
+            Assert.True(combo.SkipSelectedValueChanged<DataRowView>());
             combo.SelectedIndex = 1;
-            Assert.False(combo.SkipSelectedValueChanged<bool>());
+            Assert.False(combo.SkipSelectedValueChanged<DataRowView>());
+            // While binding, before ValueMember applies, the value is still the row itself.
+            Assert.True(new ComboBox { DataSource = combo.DataSource, SelectedIndex = 0 }.SkipSelectedValueChanged<DataRowView>());
         }
 
         static Control ControlIn(Context context)
@@ -190,8 +192,9 @@ namespace MilaLia.Core.Web.Tests
             Assert.Null(form.FindControl<Label>("btnWeekAfter"));
             after.FocusSure();
             Assert.Same(after, Context.Current.Focused);
+            var count = 1 + form.Horario.Controls.Count;
             form.DisposeChildren();
-            Assert.Equal(1 + form.Horario.Controls.Count, disposed.Count);
+            Assert.Equal(count, disposed.Count);
         }
 
         [Fact]

@@ -21,14 +21,14 @@ namespace MilaLia.Core.Web.Tests
         }
 
         [Fact]
-        public void Router_GivesClientKeyRequestsThePreload_WhichAcceptsInternetExplorer11()
+        public void Router_GivesThePageLoadThePreload_WhichAcceptsInternetExplorer11()
         {
             HostContext host;
-            var handler = Handler(RequestType.GetClientKey, InternetExplorer11, out host);
+            var handler = Handler(RequestType.Preload, InternetExplorer11, out host);
 
             Assert.IsType<WgxPreload>(handler);
             Assert.True(handler.AcceptsBrowser(host));
-            Assert.IsNotType<WgxPreload>(Handler(RequestType.Page, InternetExplorer11, out host));
+            Assert.IsNotType<WgxPreload>(Handler(RequestType.GetClientKey, InternetExplorer11, out host));
         }
 
         [Theory]
@@ -39,7 +39,7 @@ namespace MilaLia.Core.Web.Tests
         public void Preload_KeepsTheBaseAnswerForOtherBrowsers(string userAgent, bool accepted)
         {
             HostContext host;
-            Assert.Equal(accepted, Handler(RequestType.GetClientKey, userAgent, out host).AcceptsBrowser(host));
+            Assert.Equal(accepted, Handler(RequestType.Preload, userAgent, out host).AcceptsBrowser(host));
         }
 
         [Fact]

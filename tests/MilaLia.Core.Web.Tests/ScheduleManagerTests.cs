@@ -280,6 +280,13 @@ namespace MilaLia.Core.Web.Tests
             Menu(b, "Permutar");
             Assert.Equal(1, swaps);
             Assert.Equal(Monday.AddHours(8), a.Start);
+
+            // The callback is optional.
+            sm.AllowDragDrop(true, true);
+            Menu(a, "Permuta");
+            Menu(b, "Permutar");
+            Assert.Equal(Monday.AddHours(10), a.Start);
+            Assert.Contains(b.ContextMenu.MenuItems, i => i.Text == "Detalhes");
         }
 
         [Fact]

@@ -60,7 +60,7 @@ namespace MilaLia.Core.Web.Extensions.UI
         public static bool SkipSelectedValueChanged<T>(this ComboBox combo)
         {
             if (combo.SelectedItem == null) return true;
-            if (combo.SelectedValue.GetType() is T) return true;
+            if (combo.SelectedValue is T) return true;
 
             bool skip = Equals(combo.SelectedValue, combo.Tag);
             combo.Tag = combo.SelectedValue;

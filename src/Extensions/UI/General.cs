@@ -10,7 +10,8 @@ namespace MilaLia.Core.Web.Extensions.UI
     {
         public static void DisposeChildren(this Control control)
         {
-            foreach(Control child in control.Controls) {
+            // A disposed child leaves the collection, so a copy is walked.
+            foreach(Control child in control.Controls.Cast<Control>().ToArray()) {
                 //dispose all children first.
                 if (child.HasChildren) child.DisposeChildren();
                 child.Dispose();

@@ -105,6 +105,16 @@ namespace Gizmox.WebGUI.Forms
                 Server.Context.Current.InvokedScripts.Add(script);
         }
 
+        /// <summary>
+        /// A disposed control leaves its parent's controls.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && Parent != null)
+                Parent.Controls.Remove(this);
+            base.Dispose(disposing);
+        }
+
         public void PerformClick()
         {
             if (Click != null)
