@@ -505,7 +505,7 @@ namespace MilaLia.Core.Web {
             this.calendario.Size = new System.Drawing.Size(955, 1030);
             this.calendario.TabIndex = 0;
             this.calendario.View = Gizmox.WebGUI.Forms.ScheduleBoxView.WorkWeek;
-            this.calendario.WorkEndHour = _scroll;
+            this.calendario.WorkEndHour = 22;
             this.calendario.WorkStartHour = 8;
             // 
             // cmCalendario
