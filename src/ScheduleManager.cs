@@ -44,7 +44,7 @@ namespace MilaLia.Core.Web {
             int w = Parent.Width;
             w = w - horaW;
             w = w - _he;
-            w = (int)(w / _columns);
+            w = w / _columns;
             return w;
         }
 
@@ -120,12 +120,12 @@ namespace MilaLia.Core.Web {
             if (Parent != null)
                 calendario.Width = (Parent.Width + w) - _scroll;
             SetHeaderWidth(w);
-            SetContextMenuItemsSomeValues();
+            SetContextMenuItemsTags();
             // This runs on every Load, so an AllowDragDrop call made before Load is overwritten.
             AllowDragDrop(false);
         }
 
-        private void SetContextMenuItemsSomeValues() {
+        private void SetContextMenuItemsTags() {
             // These tags must be set before any menu click, since calendario_MenuClick casts Tag
             // to SchedulerAction. Untagged items fall through to Outro.
             cmDetalhes.Tag = SchedulerAction.Detalhes;
@@ -242,14 +242,12 @@ namespace MilaLia.Core.Web {
 
         private void SetIndividualDate(Label lbl, Button btn, DateTime value, bool yyyy) {
             // Example: 5 March 2024 gives "05-03-2024", or "05-03-24" when yyyy is false.
-            string day = (value.Day.ToString().PadLeft(2, Convert.ToChar("0")));
-            string month = (value.Month.ToString().PadLeft(2, Convert.ToChar("0")));
-            string year =  value.Year.ToString().PadLeft(4, Convert.ToChar("0"));
+            string day = value.Day.ToString().PadLeft(2, '0');
+            string month = value.Month.ToString().PadLeft(2, '0');
+            string year =  value.Year.ToString().PadLeft(4, '0');
             if (!yyyy)
                 year = value.Year.ToString().Substring(2, 2);
-            string x = "{0}-{1}-{2}".FormatWith(day, month,year);
-
-            lbl.Text =x;
+            lbl.Text = "{0}-{1}-{2}".FormatWith(day, month,year);
             btn.Tag = value;
         }
 
