@@ -16,7 +16,7 @@ namespace MilaLia.Core.Web.Style
         /// <summary>
         /// Kept among the class names in CustomTemplate to record that this styler styled the control.
         /// </summary>
-        private string ALREADY_STYLED { get { return "already_styled_" + GetType().Name; } }
+        private string StyledMark { get { return "already_styled_" + GetType().Name; } }
 
 
 
@@ -69,7 +69,7 @@ namespace MilaLia.Core.Web.Style
 
         private bool AlreadyStyled(Control c)
         {
-            return this.GetStylesOf(c).Contains(ALREADY_STYLED);
+            return this.GetStylesOf(c).Contains(StyledMark);
         }
 
         private string[] GetStylesOf(Control c)
@@ -81,8 +81,8 @@ namespace MilaLia.Core.Web.Style
        
         private void MarkAsStyled(T c)
         {
-            if (!GetStylesOf(c).Contains(ALREADY_STYLED))
-                c.CustomTemplate += " " + ALREADY_STYLED;
+            if (!GetStylesOf(c).Contains(StyledMark))
+                c.CustomTemplate += " " + StyledMark;
         }
         private void ApplyNamedStyles(T c)
         {
